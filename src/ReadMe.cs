@@ -1,0 +1,8 @@
+/*
+ * An empty component with no fields or methods, so attaching it adds no behaviour.
+ */
+using UnityEngine;
+
+public class ReadMe : MonoBehaviour {
+
+}
