@@ -9,8 +9,8 @@ public class Road : MonoBehaviour {
 	
 	public GameObject [] decorations;
 	public int numDecorations;
-	public List<Decoration> o_right;
-	public List<Decoration> o_left;
+	public List<Lamppost> o_right;
+	public List<Lamppost> o_left;
 	
 	private int index;
 	private Vector3 decorPositionLeft;
@@ -43,11 +43,11 @@ public class Road : MonoBehaviour {
 			
 			for(int i = 0; i < numDecorations; i++){
 				random = Random.Range(0, decorations.Length);
-				o_left.Add(((GameObject)Instantiate(decorations[random], abs, quat)).GetComponent<Decoration>());
+				o_left.Add(((GameObject)Instantiate(decorations[random], abs, quat)).GetComponent<Lamppost>());
 				o_left[pos].transform.parent = mTransform;
 				
 				random = Random.Range(0, decorations.Length);
-				o_right.Add(((GameObject)Instantiate(decorations[random], abs, quat)).GetComponent<Decoration>());
+				o_right.Add(((GameObject)Instantiate(decorations[random], abs, quat)).GetComponent<Lamppost>());
 				o_right[pos].transform.parent = mTransform;
 				pos++;
 			}
