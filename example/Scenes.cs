@@ -158,7 +158,7 @@ public static class Scenes
         Camera();
         GameObject mainPanel = Obj("MainMenu");
         MainMenuController menu = Add<MainMenuController>(mainPanel);
-        menu.ExitButton = new[] { "Play", "Store", "Review", "More", "Exit" }.Select(n => Button(n, mainPanel)).Last();
+        menu.ExitButton = new[] { "Play", "Store", "Review", "More", "Exit" }.Select(n => Button(n, mainPanel)).ToArray()[4];
         Add<TotalCoins>(Label("TotalCoins", mainPanel, "").gameObject);
         GameObject store = Hidden(Art("StorePanel", null, "store"));
 
