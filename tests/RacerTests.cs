@@ -86,17 +86,21 @@ public class RacerTests : Play
         var lamps = All<Lamppost>().Where(l => l.isActive).ToList();
         Assert.Contains(lamps, l => l.transform.position.x == -8.5f && l.slight.enabled);
         Assert.Contains(lamps, l => l.transform.position.x == 8.5f && l.transform.position.z < 100);
+        Assert.True(All<UnityEngine.UI.Text>().All(text => text.enabled));
         Assert.Matches(@"^Distance: 000\.13\d Km$", Get<UnityEngine.UI.Text>("Distance").text);
         Assert.Matches(@"^Score: 3\d$", Get<UnityEngine.UI.Text>("Score").text);
         Assert.Equal("Coins: 0", Get<UnityEngine.UI.Text>("Coins").text);
     }
 
     [Fact]
-    public void R5_LampostsArePutAwayPastTheDisablerPointAndAtGameOver()
+    public void R5_LamppostsArePutAwayPastTheDisablerPointAndAtGameOver()
     {
         Run();
         Do("wait 8");
-        Assert.DoesNotContain(All<Lamppost>(), l => l.isActive && l.transform.position.z < LevelManager.disablerPoint - 1);
+        var passed = All<Lamppost>().Where(l => l.isActive && l.transform.position.z < LevelManager.disablerPoint).ToList();
+        Do("wait 0.02");
+        Assert.All(passed, l => Assert.False(l.isActive));
+        Assert.Contains(All<Lamppost>(), l => !l.isActive && l.transform.position.x == -120);
         Crash();
         Do("wait 1.1");
         Assert.DoesNotContain(All<Lamppost>(), l => l.isActive || l.slight.enabled);

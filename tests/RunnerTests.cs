@@ -51,7 +51,10 @@ public class RunnerTests : Play
     {
         MainMenu("TotalCoins=1234");
         Assert.Equal("1234", Get<TextMesh>("TotalCoins").text);
-        Do("click Review; wait 0.1; click More; wait 0.1");
+        Do("hold Review; wait 0.02");
+        Assert.Equal("button_down", Get<MeshRenderer>("Review").material.mainTexture.name);
+        Do("release Review; click More; wait 0.1");
+        Assert.Equal("button_up", Get<MeshRenderer>("Review").material.mainTexture.name);
         Assert.Equal(4, log.Count(l => l.StartsWith("open URL")));
         Do("click Store; wait 0.1");
         Assert.True(Shown("StorePanel") && !Shown("MainMenu"));
