@@ -72,11 +72,7 @@ namespace UnityEngine
             Time.deltaTime = dt;
             Time.timeSinceLevelLoad += dt;
             Input.NextFrame();
-            foreach (MonoBehaviour b in Running(false))
-            {
-                b.started = true;
-                Call(b, "Start");
-            }
+            Each("Start", false);
             Each("FixedUpdate");
             contacts?.Invoke();
             Each("Update");
@@ -104,10 +100,15 @@ namespace UnityEngine
         static List<MonoBehaviour> Running(bool started) => objects.Where(g => g.activeInHierarchy)
             .SelectMany(g => g.components).OfType<MonoBehaviour>().Where(b => b.enabled && b.awoken && b.started == started).ToList();
 
-        static void Each(string message)
+        // A behaviour switched off or removed earlier in the pass gets nothing.
+        static void Each(string message, bool started = true)
         {
-            foreach (MonoBehaviour b in Running(true))
-                if (!b.destroyed && b.enabled && b.gameObject.activeInHierarchy) Call(b, message);
+            foreach (MonoBehaviour b in Running(started))
+                if (!b.destroyed && b.enabled && b.gameObject.activeInHierarchy)
+                {
+                    b.started = true;
+                    Call(b, message);
+                }
         }
 
         static List<GameObject> Tree(GameObject root) =>
