@@ -76,24 +76,23 @@ namespace UnityEngine
             Each("FixedUpdate");
             contacts?.Invoke();
             Each("Update");
-            var due = invokes.FindAll(i => i.at <= time + Epsilon);
-            invokes.RemoveAll(i => i.at <= time + Epsilon);
-            foreach (var i in due)
+            foreach (var i in Due(invokes, i => i.at))
                 if (!i.owner.destroyed) Call(i.owner, i.method);
             foreach (Routine r in routines.ToList())
                 if (r.owner.destroyed || !r.owner.gameObject.activeInHierarchy || (frame > r.frame && time >= r.at - Epsilon && !Advance(r)))
                     routines.Remove(r);
             boxes.Clear();
             Each("OnGUI");
-            for (var now = Due(); now.Count > 0; now = Due())
+            for (var now = Due(doomed, d => d.at); now.Count > 0; now = Due(doomed, d => d.at))
                 foreach (var d in now) DestroyNow(d.target);
             if (pendingLoad >= 0) LoadScene(pendingLoad);
         }
 
-        static List<(Object target, double at)> Due()
+        // Takes out of the list what is due by now.
+        static List<T> Due<T>(List<T> list, Func<T, double> at)
         {
-            var now = doomed.FindAll(d => d.at <= time + Epsilon);
-            doomed.RemoveAll(d => d.at <= time + Epsilon);
+            var now = list.FindAll(x => at(x) <= time + Epsilon);
+            list.RemoveAll(x => at(x) <= time + Epsilon);
             return now;
         }
 
