@@ -44,6 +44,11 @@ public static class Host
         string[] w = line.Split('#')[0].Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (w.Length == 0) return;
         string arg = w.Length > 1 ? w[1] : "";
+        if (!Readable(w))
+        {
+            Engine.Print("bad command: " + line.Trim());
+            return;
+        }
         switch (w[0])
         {
             case "wait":
@@ -111,6 +116,20 @@ public static class Host
         }
     }
 
+    // Whether a known command has the arguments it reads; unknown ones are told apart later.
+    static bool Readable(string[] w) => w[0] switch
+    {
+        "wait" or "tilt" => w.Length > 1 && IsNumber(w[1]),
+        "key" or "press" => w.Length > 1 && Enum.IsDefined(typeof(KeyCode), w[1]),
+        "tap" => w.Length > 2 && IsNumber(w[1]) && IsNumber(w[2]),
+        "mouse" => w.Length > 1 && (w[1] == "down" || w[1] == "up"),
+        "swipe" => w.Length > 1 && (w[1] == "up" || w[1] == "down"),
+        "touch" => w.Length > 2,
+        "release" or "click" or "hold" or "unseen" => w.Length > 1,
+        _ => true,
+    };
+
+    static bool IsNumber(string text) => float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out _);
     static float Number(string text) => float.Parse(text, CultureInfo.InvariantCulture);
     static KeyCode Key(string name) => Enum.Parse<KeyCode>(name);
 

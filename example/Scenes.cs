@@ -230,7 +230,7 @@ public static class Scenes
         player.DownHeight = 1;
         player.StandingPosition = controller.center = new Vector3(0, 1, 0);
         player.DownPosistion = new Vector3(0, 0.5f, 0);
-        player.tilt = 2;
+        player.tilt = 0.2f;
         player.horizontalLerpSpeed = 5;
         Add<InputController>(Obj("InputController"));
         Add<GameController>(Obj("GameController"));

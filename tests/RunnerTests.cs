@@ -196,6 +196,18 @@ public class RunnerTests : Play
         Gameplay("Accelerometer", "AccelerationTutorials=3");
         Do("tilt 0.25; wait 0.1");
         Assert.Equal(1.5f, Player.HorizontalLerpTarget);
+        z = Player.transform.position.z;
+        Do("tilt -0.5; wait 3");
+        Assert.True(Player.transform.position.x < -2 && Player.transform.position.z > z + 20);
+    }
+
+    [Fact]
+    public void Start_AMalformedCommandIsToldAndTheNextOneIsRead()
+    {
+        Start("runner");
+        Do("wait; wait abc; tap 1; key Foo; press Foo; touch Player; tilt x; mouse sideways; wait 2.1");
+        Assert.Equal(8, log.Count(l => l.StartsWith("bad command: ")));
+        Assert.Equal("MainMenu", Scene);
     }
 
     [Fact]
