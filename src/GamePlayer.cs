@@ -196,6 +196,9 @@ public class GamePlayer : MonoBehaviour {
 		transform.position = new Vector3(0,-2, -6);
 		Working = true;
 		isCrashed = false;
+		anim = true;
+		anim1 = true;
+		animPlay = false;
 	}
 	
 	public void Deactivate()

@@ -105,12 +105,14 @@ public class InputController : MonoBehaviour {
 		{
 		case "Left":
 		{
+			isLeft = false;
 			playerScript.PlayerHorizontalMovement = 0;	
 			playerScript.HorizontalLerpTarget =0;
 			break;
 		}
 		case "Right":
 		{
+			isRight = false;
 			playerScript.PlayerHorizontalMovement = 0;	
 			playerScript.HorizontalLerpTarget =0;
 			break;

@@ -75,6 +75,11 @@ public class PlayerController : MonoBehaviour
     private GameObject[] destroy_Obsticals_Respwan;
     public static bool isPlayerDead;
     public BoxCollider boxCollider;
+    /// <summary>
+    /// Set by Update on a down-arrow key-down and taken by the next physics step, which may come in
+    /// a later frame.
+    /// </summary>
+    private bool downArrowPressed;
     
  
 
@@ -120,8 +125,15 @@ public class PlayerController : MonoBehaviour
 
     }
 
+    void Update()
+    {
+        if (Input.GetKeyDown(KeyCode.DownArrow)) downArrowPressed = true;
+    }
+
     void FixedUpdate()
     {
+        bool downArrow = downArrowPressed;
+        downArrowPressed = false;
         thisPosition = thisTranfrom.position;
         // The position copy above still runs while paused, so readers of thisPosition stay
         // current.
@@ -141,7 +153,7 @@ public class PlayerController : MonoBehaviour
 
 
 
-                if (Input.GetKeyDown(KeyCode.DownArrow) || InputController.Static.isDown) { playerAnimator.SetTrigger("bendDown"); }
+                if (downArrow || InputController.Static.isDown) { playerAnimator.SetTrigger("bendDown"); }
 
                 //Move Player for running
                 if (controller.isGrounded)

@@ -22,7 +22,7 @@ public class RagDestruction : MonoBehaviour {
 	
 	public void SetVelocity(float rforce, float angular) {
 		this.rforce = rforce;
-		this.rforceAbs = Mathf.Abs(force);
+		this.rforceAbs = Mathf.Abs(rforce);
 		rigidbody.velocity = new Vector3(rforce, 0, this.rforceAbs);
 		rigidbody.angularVelocity = new Vector3(-angular, 0, 0);
 	}

@@ -66,8 +66,8 @@ public class Road : MonoBehaviour {
 			
 			mesh.material.mainTextureOffset -= new Vector2(0.0f, speedRoll * Time.deltaTime);
 					
-			if (mesh.material.mainTextureOffset.y > 10.0f) {
-				mesh.material.mainTextureOffset -= new Vector2(0, 0);
+			if (mesh.material.mainTextureOffset.y < -10.0f) {
+				mesh.material.mainTextureOffset += new Vector2(0, 10.0f);
 			}
 			
 		}

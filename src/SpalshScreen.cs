@@ -8,6 +8,7 @@ using UnityEngine;
 public class SpalshScreen : MonoBehaviour {
 
     public GameObject logo;
+    bool isLoading;
 	// Use this for initialization
 	void Start () {
 
@@ -19,7 +20,9 @@ public class SpalshScreen : MonoBehaviour {
 
     void loadMenuLevel()
     {
-
+        // The load starts once, whether the mouse or the 2 s Invoke calls first.
+        if (isLoading) return;
+        isLoading = true;
         Application.LoadLevelAsync("MainMenu");
 
     }

@@ -15,10 +15,10 @@ public class Tutorials : MonoBehaviour {
     public GameObject left_Arrow, right_Arrow, jump_Arrow, down_Arrow;
     public GameObject swipeUp_Info, swipeDown_Info, tiltDevice_Info;
     /// <summary>
-    /// swipeUp starts true, so an up input moves on to the swipe-down prompt even while the tilt
-    /// prompt is still showing.
+    /// swipeUp is set only when the swipe-up prompt shows, so an up input while the tilt prompt
+    /// is showing does nothing.
     /// </summary>
-    bool swipeUp = true, swipeDown, istiltDevice = true, tiltDevice;
+    bool swipeUp, swipeDown, istiltDevice = true, tiltDevice;
     public GameObject countDownParent;
     public TutorialsState currentTutorials;
    

@@ -43,7 +43,7 @@ public class carMovement : MonoBehaviour {
 
         if (Vector3.Distance(PlayerController.thisPosition,carTrans.position)<70f)
         {
-            carTrans.Translate(carTrans.forward * Speed * Time.deltaTime);
+            carTrans.Translate(Vector3.forward * Speed * Time.deltaTime);
             foreach (Transform wheels in wheels)
             {
 

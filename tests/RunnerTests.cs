@@ -325,6 +325,10 @@ public class RunnerTests : Play
         Do("wait 1");
         Assert.Equal(nearZ + 5, near.position.z, 1);
         Assert.Equal(farZ, far.position.z);
+        near.rotation = Quaternion.Euler(0, 180, 0);
+        nearZ = near.position.z;
+        Do("wait 0.2");
+        Assert.Equal(nearZ - 1, near.position.z, 1);
         Crash(0);
         nearZ = near.position.z;
         Do("wait 0.5");
