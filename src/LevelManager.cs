@@ -59,11 +59,11 @@ public class LevelManager : MonoBehaviour {
 	bool hasCreated;
 	
 	GamePlayer mplayer;
-	List<Enemy> heremy;
+	List<Enemy> cars;
 	List<PowerUp> coins;
 	List<PowerUp> sacks;
 	
-	int heremylast;
+	int carslast;
 	int coinslast;
 	int clockslast;
 	int sackslast;
@@ -75,7 +75,7 @@ public class LevelManager : MonoBehaviour {
 		instance = this;
 		
 		position = new Vector3(50, 0, 0);
-		heremy = new List<Enemy>();
+		cars = new List<Enemy>();
 		coins = new List<PowerUp>();
 		sacks = new List<PowerUp>();
 		
@@ -84,7 +84,7 @@ public class LevelManager : MonoBehaviour {
 		randomenemy = 0;
 		
 		for(int i = 0; i < enemys.Length; i++){
-			heremy.Add(((GameObject)Instantiate(enemys[randomenemy], position, Quaternion.identity)).GetComponent<Enemy>());
+			cars.Add(((GameObject)Instantiate(enemys[randomenemy], position, Quaternion.identity)).GetComponent<Enemy>());
 			randomenemy++;
 			if(randomenemy == enemys.Length){
 				randomenemy = 0;
@@ -241,20 +241,20 @@ public class LevelManager : MonoBehaviour {
 				position = new Vector3(callArray[randomarray].enemy_position[i], 0, spawndistance);
 
 				index = 0;
-				while(index < heremy.Count){
-					if(!heremy[index].isActive){
-						heremy[index].Activate(position, speed);
+				while(index < cars.Count){
+					if(!cars[index].isActive){
+						cars[index].Activate(position, speed);
 						hasCreated = true;
 						break;
 					}
 					index++;
 				}
 				if(!hasCreated && enemys.Length > 0){
-					heremy.Add(((GameObject)Instantiate(enemys[randomenemy], position, Quaternion.identity)).GetComponent<Enemy>());
+					cars.Add(((GameObject)Instantiate(enemys[randomenemy], position, Quaternion.identity)).GetComponent<Enemy>());
 					
-					index = heremy.Count-1;
+					index = cars.Count-1;
 					
-					heremy[index].Activate(position, speed);
+					cars[index].Activate(position, speed);
 				}
 				spawntimer = 0.8f - 0.15f * Mathf.Log(1.0f + (GamePlayer.Instance.Coins / 50.0f), EulerNumber);
 			}
@@ -288,10 +288,10 @@ public class LevelManager : MonoBehaviour {
 	}
 	
 	public void StopAllCars(){
-		foreach(Enemy Temp in heremy){
-			if(Temp.transform.position.x <= GamePlayer.Instance.transform.position.x + 2){
-				if(Temp.transform.position.x >= GamePlayer.Instance.transform.position.x - 2){
-					StartCoroutine(Temp.CallDerrapada());
+		foreach(Enemy car in cars){
+			if(car.transform.position.x <= GamePlayer.Instance.transform.position.x + 2){
+				if(car.transform.position.x >= GamePlayer.Instance.transform.position.x - 2){
+					StartCoroutine(car.CallDerrapada());
 				}
 			}
 		}
