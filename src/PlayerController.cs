@@ -88,7 +88,6 @@ public class PlayerController : MonoBehaviour
     void Start()
     {
         Debug.Log("player Selection at main menu : " + PlayerPrefs.GetInt("PlayerIndex",0));
-        int defaultSelection = PlayerPrefs.GetInt("PlayerIndex", PlayerSelection.player_Index);
 
         // Each character index sets its speed: 0 → 8, 1 → 8.5, 2 → 8.6, 3 → 8.7, 4 → 8.8; any
         // other index keeps the inspector value.

@@ -37,19 +37,16 @@ public class Road : MonoBehaviour {
 			Transform mTransform = transform;
 			
 			int random = 0;
-			int pos = 0;
-			Vector3 abs = new Vector3(-120, 0, 0);
-			Quaternion quat = Quaternion.identity;
+			Vector3 hiddenPosition = new Vector3(-120, 0, 0);
 			
 			for(int i = 0; i < numDecorations; i++){
 				random = Random.Range(0, decorations.Length);
-				o_left.Add(((GameObject)Instantiate(decorations[random], abs, quat)).GetComponent<Lamppost>());
-				o_left[pos].transform.parent = mTransform;
+				o_left.Add(((GameObject)Instantiate(decorations[random], hiddenPosition, Quaternion.identity)).GetComponent<Lamppost>());
+				o_left[i].transform.parent = mTransform;
 				
 				random = Random.Range(0, decorations.Length);
-				o_right.Add(((GameObject)Instantiate(decorations[random], abs, quat)).GetComponent<Lamppost>());
-				o_right[pos].transform.parent = mTransform;
-				pos++;
+				o_right.Add(((GameObject)Instantiate(decorations[random], hiddenPosition, Quaternion.identity)).GetComponent<Lamppost>());
+				o_right[i].transform.parent = mTransform;
 			}
 		}
 	}
