@@ -14,9 +14,9 @@ public class activateButtonsOnRespawn : MonoBehaviour {
         if (PlayerPrefs.GetInt("ControlSlectionIndex", 0) == 0)
         {
 
-            foreach (GameObject buttons in buttons)
+            foreach (GameObject button in buttons)
             {
-                buttons.SetActive(true);
+                button.SetActive(true);
 
             }
 

@@ -44,12 +44,12 @@ public class carMovement : MonoBehaviour {
         if (Vector3.Distance(PlayerController.thisPosition,carTrans.position)<70f)
         {
             carTrans.Translate(Vector3.forward * Speed * Time.deltaTime);
-            foreach (Transform wheels in wheels)
+            foreach (Transform wheel in wheels)
             {
 
                 // Wheels turn Speed degrees per frame, and a Speed of 0 after the game ends stops
                 // both the car and its wheels.
-                wheels.Rotate(Speed, 0, 0);
+                wheel.Rotate(Speed, 0, 0);
             }
         }
         
