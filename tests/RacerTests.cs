@@ -1,4 +1,4 @@
-// The traffic racer's jobs (R1 to R12) and the rules they rest on, played from the example.
+// What the traffic racer does, and the rules it rests on, played from the example.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -23,7 +23,7 @@ public class RacerTests : Play
     }
 
     [Fact]
-    public void R1_PreloaderBannerFillsTheScreenThenLoadsMain()
+    public void PreloaderBannerFillsTheScreenThenLoadsMain()
     {
         Start("racer");
         Assert.Equal(new Rect(-1, -1, 1282, 722), Get<GUITexture>("Banner").pixelInset);
@@ -34,7 +34,7 @@ public class RacerTests : Play
     }
 
     [Fact]
-    public void R2_MainMenuShowsItsBoxesBannerAndAdAndTriesSignIn()
+    public void MainMenuShowsItsBoxesBannerAndAdAndTriesSignIn()
     {
         Menu();
         Assert.Equal(new[] { "play", "options", "quit" }, Boxes());
@@ -44,7 +44,7 @@ public class RacerTests : Play
     }
 
     [Fact]
-    public void R3_QuitAsksFirstNoReturnsYesQuits()
+    public void QuitAsksFirstNoReturnsYesQuits()
     {
         Menu();
         Do("press Escape; wait 0.1");
@@ -58,7 +58,7 @@ public class RacerTests : Play
     }
 
     [Fact]
-    public void R4_SettingsFlipAndSaveTheSoundOpenMoreAndGoBack()
+    public void SettingsFlipAndSaveTheSoundOpenMoreAndGoBack()
     {
         Menu();
         Do(Options + "; wait 0.1");
@@ -74,7 +74,7 @@ public class RacerTests : Play
     }
 
     [Fact]
-    public void R5_ARunSpawnsCarsAndPickupsScrollsTheRoadAndShowsTheHud()
+    public void ARunSpawnsCarsAndPickupsScrollsTheRoadAndShowsTheHud()
     {
         Run();
         Assert.True(Said("ad: banner hidden") && Said("play LevelMusic: level_music") && Said("play BikeSound: engine"));
@@ -93,7 +93,7 @@ public class RacerTests : Play
     }
 
     [Fact]
-    public void R5_LamppostsArePutAwayPastTheDisablerPointAndAtGameOver()
+    public void LamppostsArePutAwayPastTheDisablerPointAndAtGameOver()
     {
         Run();
         Do("wait 8");
@@ -107,7 +107,7 @@ public class RacerTests : Play
     }
 
     [Fact]
-    public void R5_SpawnSpeedAndIntervalGrowWithCoinsAndPatternsDoNotRepeat()
+    public void SpawnSpeedAndIntervalGrowWithCoinsAndPatternsDoNotRepeat()
     {
         Run();
         LevelManager level = LevelManager.Instance;
@@ -132,7 +132,7 @@ public class RacerTests : Play
     }
 
     [Fact]
-    public void R6_KeysAndTiltSteerWithinTheLimitTiltingTheCarAndTurningTheWheels()
+    public void KeysAndTiltSteerWithinTheLimitTiltingTheCarAndTurningTheWheels()
     {
         Run();
         Do("key RightArrow; wait 0.2");
@@ -151,7 +151,7 @@ public class RacerTests : Play
     }
 
     [Fact]
-    public void R7_CoinsAndSacksAddAndGoBackToTheirPool()
+    public void CoinsAndSacksAddAndGoBackToTheirPool()
     {
         Run();
         Do("wait 2; touch HitScanner Coin; wait 0.02");
@@ -164,7 +164,7 @@ public class RacerTests : Play
     }
 
     [Fact]
-    public void R8_ACrashStopsTheCarSkidsTheLaneEndsTheGameAndSavesTheScore()
+    public void ACrashStopsTheCarSkidsTheLaneEndsTheGameAndSavesTheScore()
     {
         Menu("fxenabled=1;musicenabled=1;score_0=300;score_1=100;score_2=0");
         Do(Play + "; wait 0.2");
@@ -183,7 +183,7 @@ public class RacerTests : Play
     }
 
     [Fact]
-    public void R8_StopAllCarsSkidsOnlyTheCarsInThePlayersLane()
+    public void StopAllCarsSkidsOnlyTheCarsInThePlayersLane()
     {
         Run();
         Enemy[] enemies = All<Enemy>().Take(2).ToArray();
@@ -196,7 +196,7 @@ public class RacerTests : Play
     }
 
     [Fact]
-    public void R9_PauseResumeRestartAndMainMenu()
+    public void PauseResumeRestartAndMainMenu()
     {
         Run();
         Do(Pause + "; wait 0.1");
@@ -215,7 +215,7 @@ public class RacerTests : Play
     }
 
     [Fact]
-    public void R10_GameOverRestartsFromZeroOrReturnsToTheMenu()
+    public void GameOverRestartsFromZeroOrReturnsToTheMenu()
     {
         Run();
         Car.Coins = 75;
@@ -231,7 +231,7 @@ public class RacerTests : Play
     }
 
     [Fact]
-    public void R11_AFirstStartSavesDefaultsALaterOneLoadsThem()
+    public void AFirstStartSavesDefaultsALaterOneLoadsThem()
     {
         Start("racer", null);
         Do("wait 0.6");
@@ -245,7 +245,7 @@ public class RacerTests : Play
     }
 
     [Fact]
-    public void R11_InsertScoreKeepsTheTopThreeInOrder()
+    public void InsertScoreKeepsTheTopThreeInOrder()
     {
         Menu("fxenabled=1;musicenabled=1;score_0=300;score_1=200;score_2=100");
         Preferences preferences = Preferences.Instance;
@@ -259,7 +259,7 @@ public class RacerTests : Play
     }
 
     [Fact]
-    public void R12_TheShadowFollowsThePlayerCar()
+    public void TheShadowFollowsThePlayerCar()
     {
         Run();
         Do("key LeftArrow; wait 0.5");

@@ -1,4 +1,4 @@
-// The skater runner's jobs (B1 to B15) and the rules they rest on, played from the example.
+// What the skater runner does, and the rules it rests on, played from the example.
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -26,7 +26,7 @@ public class RunnerTests : Play
     }
 
     [Fact]
-    public void B1_SplashFadesTheLogoInThenLoadsTheMenu()
+    public void SplashFadesTheLogoInThenLoadsTheMenu()
     {
         Start("runner");
         Screen.sleepTimeout = 0;
@@ -47,7 +47,7 @@ public class RunnerTests : Play
     }
 
     [Fact]
-    public void B2_MainMenuButtonsAndTheSavedCoins()
+    public void MainMenuButtonsAndTheSavedCoins()
     {
         MainMenu("TotalCoins=1234");
         Assert.Equal("1234", Get<TextMesh>("TotalCoins").text);
@@ -70,7 +70,7 @@ public class RunnerTests : Play
     }
 
     [Fact]
-    public void B3_SelectionCyclesFiveCharactersWithWrapAndGoesBack()
+    public void SelectionCyclesFiveCharactersWithWrapAndGoesBack()
     {
         MainMenu("Player3_Purchased=1");
         Do("click Play; wait 0.1");
@@ -98,7 +98,7 @@ public class RunnerTests : Play
     }
 
     [Fact]
-    public void B4_BuyingWithAndWithoutEnoughCoins()
+    public void BuyingWithAndWithoutEnoughCoins()
     {
         MainMenu("TotalCoins=5000");
         Do("click Play; wait 0.1; click Next; wait 0.1; click Next; wait 0.1; click Buy; wait 0.1");
@@ -122,7 +122,7 @@ public class RunnerTests : Play
     }
 
     [Fact]
-    public void B5_ControlSelectionSavesTheChoiceAndLoadsGameplay()
+    public void ControlSelectionSavesTheChoiceAndLoadsGameplay()
     {
         MainMenu();
         Do("click Play; wait 0.1; click Play; wait 0.1");
@@ -137,7 +137,7 @@ public class RunnerTests : Play
     }
 
     [Fact]
-    public void B6_ButtonsShowTheControlsAndTheCountdown()
+    public void ButtonsShowTheControlsAndTheCountdown()
     {
         Gameplay();
         Assert.Equal(0, PlayerPrefs.GetInt("ControlSlectionIndex", 9));
@@ -147,7 +147,7 @@ public class RunnerTests : Play
     }
 
     [Fact]
-    public void B6_TiltTutorialStepsInOrderForTheFirstThreeRuns()
+    public void TiltTutorialStepsInOrderForTheFirstThreeRuns()
     {
         Gameplay("Accelerometer", "AccelerationTutorials=2");
         Assert.Equal(3, PlayerPrefs.GetInt("AccelerationTutorials"));
@@ -167,7 +167,7 @@ public class RunnerTests : Play
     }
 
     [Fact]
-    public void B7_RunningSteeringJumpingAndBending()
+    public void RunningSteeringJumpingAndBending()
     {
         Gameplay();
         Assert.Equal(8f, Player.speed);
@@ -211,7 +211,7 @@ public class RunnerTests : Play
     }
 
     [Fact]
-    public void B7_ASwipeCountsOncePerTouchAndClearsWhenItEnds()
+    public void ASwipeCountsOncePerTouchAndClearsWhenItEnds()
     {
         Gameplay();
         void Touch(TouchPhase phase, float y)
@@ -229,7 +229,7 @@ public class RunnerTests : Play
     }
 
     [Fact]
-    public void B8_CoinsMagnetAndMultiplier()
+    public void CoinsMagnetAndMultiplier()
     {
         Gameplay();
         GameController.Static.CoinMultipler = 0;
@@ -255,7 +255,7 @@ public class RunnerTests : Play
     }
 
     [Fact]
-    public void B9_TrackMarkers()
+    public void TrackMarkers()
     {
         Gameplay();
         int raised = 0;
@@ -272,7 +272,7 @@ public class RunnerTests : Play
     }
 
     [Fact]
-    public void B10_ACrashEndsTheRunAndSavesItsCoinsOnce()
+    public void ACrashEndsTheRunAndSavesItsCoinsOnce()
     {
         Gameplay("Buttons", "TotalCoins=100");
         Do("touch Player Coin; wait 0.02");
@@ -301,7 +301,7 @@ public class RunnerTests : Play
     }
 
     [Fact]
-    public void B11_PlayAfterACrashRespawns()
+    public void PlayAfterACrashRespawns()
     {
         Gameplay();
         Crash(0);
@@ -317,7 +317,7 @@ public class RunnerTests : Play
     }
 
     [Fact]
-    public void B12_CarsMoveNearThePlayerStopAtACrashAndScoreWhenUnseen()
+    public void CarsMoveNearThePlayerStopAtACrashAndScoreWhenUnseen()
     {
         Gameplay();
         Transform near = Obj("Traffic0").transform.children[0], far = Obj("Traffic1").transform.children[0];
@@ -339,7 +339,7 @@ public class RunnerTests : Play
     }
 
     [Fact]
-    public void B13_OnlyRandomlyPickedCoinGroupsStay()
+    public void OnlyRandomlyPickedCoinGroupsStay()
     {
         Gameplay();
         var groups = Get<coingroupenabler>("CoinGroups").coinGroups.Where(g => g != null).ToList();
@@ -348,7 +348,7 @@ public class RunnerTests : Play
     }
 
     [Fact]
-    public void B14_GTakesAScreenshotWithACounter()
+    public void GTakesAScreenshotWithACounter()
     {
         Gameplay();
         Do("press G; wait 0.04");
@@ -361,7 +361,7 @@ public class RunnerTests : Play
     }
 
     [Fact]
-    public void B15_TheCleanUpVolumeRemovesWhatEntersIt()
+    public void TheCleanUpVolumeRemovesWhatEntersIt()
     {
         Gameplay();
         Do("touch CleanUp Car; wait 0.02");
